@@ -742,7 +742,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 					charId = char_CMScript._Scarf.GetComponent<ScarfScript>().GetCurrentTextureId();
 					if(charId != 0)
 					{
-						PlayerPrefs.SetInt("AppliedScarfCount",PlayerPrefs.GetInt("AppliedScarfCount")+1);
+						PlayerPrefs.SetInt("AppliedScrafCount",PlayerPrefs.GetInt("AppliedScrafCount")+1);
 						CalculateStarCoin(refId,charId);
 					}else{
 						m_iCoin = 10;

@@ -30,7 +30,7 @@ public class MainMenuScript : MonoBehaviour
 	private GameObject 			_HittedObj 				= null;
 	/// <summary>
 	/// Indices matter: SetTusSetTouchStatus always re-enables [5], the tutorial and SetLanguageText
-	/// use [4] (its first child holds the play label), and ad removal hides [Length-2] or
+	/// use [4] (its first child holds the play label), and ad removal hides the last one,
 	/// [Length-1]. Each slot pairs with BtnTextureArray at the same index.
 	/// </summary>
 	public GameObject[] 		BtnArray 				= new GameObject[8];
@@ -465,7 +465,7 @@ public class MainMenuScript : MonoBehaviour
 		
 		if(PlayerPrefs.GetInt("removeAds") == 1)
 		{
-			int index = BtnArray.Length - 2;
+			int index = BtnArray.Length - 1;
 			BtnArray[index].SetActive(false);
 		}
 			
