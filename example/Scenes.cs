@@ -278,8 +278,9 @@ public static class Scenes
 		for (int i = 0; i < icons.Length; i++) info.m_arrayDecorateItem[i] = Load("Buttons/" + icons[i]);
 		info._Base = Image("Base", root);
 		GameObject row = Obj("StarRate", null);
+		Texture2D star = Art("Star");
 		Image("ItemType", row);
-		for (int j = 1; j <= 5; j++) Image("Star" + j, row, j * 0.4f).GetComponent<Renderer>().enabled = false;
+		for (int j = 1; j <= 5; j++) Image("Star" + j, row, j * 0.4f, 0, 0, star).GetComponent<Renderer>().enabled = false;
 		info._StarRatePrefab = Engine.MarkAsset(row);
 		info._GlitterStarPrefab = Engine.MarkAsset(Image("GlitterEffect", null));
 		return Engine.MarkAsset(root);
