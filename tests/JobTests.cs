@@ -213,6 +213,7 @@ public class JobTests
 	public void Orders_FitTheLevelWobbleWaitAcrossQuitsAndSpeedUp()
 	{
 		Play.Menu(() => PlayerPrefs.SetInt("coin", 150));
+		UnityEngine.Random.seed = 2;
 		Tap("PlayBtn", 1);
 		string[] orders = Enumerable.Range(1, 6).Select(i => PlayerPrefs.GetString("DataOfOrder" + i)).ToArray();
 		Assert.Equal(6, orders.Distinct().Count());
@@ -222,8 +223,8 @@ public class JobTests
 			Assert.InRange(v[0], 1, 2);
 			Assert.True(v[1] <= 2 && v[2] <= 2 && v[3] + v[4] + v[5] == 0, order);
 		}
-		int items = orders[0].Split(',').Skip(1).Count(p => p != "0");
-		Assert.Equal((Int("CoinOfOrder1") * items).ToString(), Text("OrderInfo1/CoinText"));
+		Assert.Equal(2, orders[0].Split(',').Skip(1).Count(p => p != "0"));
+		Assert.Equal((Int("CoinOfOrder1") * 2).ToString(), Text("OrderInfo1/CoinText"));
 
 		Tap("OrderObj2", 0.4f);
 		Assert.True(Find("OrderFrame2").transform.eulerAngles.z < 0);
@@ -436,6 +437,7 @@ public class JobTests
 			Assert.Equal(scale, btn.transform.localScale.x, 4);
 			Assert.Equal(scale, btn.transform.localScale.y, 4);
 		}
+		Assert.Equal(ActionState.ActionComplete, Find("VideoAdsPopUp(Clone)").GetComponent<CCallFuncWithObj>().m_eState);
 		Assert.Equal(ActionState.ActionComplete, Find("VideoAdsPopUp(Clone)").GetComponent<CSequence>().m_eState);
 	}
 

@@ -11,12 +11,12 @@ using Xunit;
 static class Play
 {
 	public static readonly List<string> Log = new List<string>();
-	static string prefs;
+	static readonly string prefs = Path.Combine(Path.GetTempPath(), "petsalon-test-" + Environment.ProcessId + ".json");
 
 	/// <summary>A first launch: the loading bar done, the language popup open.</summary>
 	public static void FirstLaunch()
 	{
-		prefs = Path.Combine(Path.GetTempPath(), "petsalon-test-" + Guid.NewGuid() + ".json");
+		File.Delete(prefs);
 		Engine.log = Log.Add;
 		Log.Clear();
 		Host.Start(prefs);
