@@ -151,7 +151,7 @@ public static class Host
 	/// <summary>One command; an unknown name or command, or a game exception, prints one line.</summary>
 	public static void Run(string line, TextWriter output)
 	{
-		string[] parts = line.Trim().Split(' ', 2);
+		string[] parts = line.TrimStart().Split(' ', 2);
 		string arg = parts.Length > 1 ? parts[1].Trim() : null;
 		try
 		{
@@ -174,7 +174,7 @@ public static class Host
 					else output.WriteLine("unknown key " + arg);
 					break;
 				case "type":
-					Type(arg ?? "");
+					Type(parts.Length > 1 ? parts[1] : "");
 					break;
 				case "show":
 					Show(arg, output);
