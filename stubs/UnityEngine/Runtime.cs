@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -142,7 +141,7 @@ namespace UnityEngine
 		public static int depth;
 	}
 
-	public enum KeyCode { None, Escape, Return, Space }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -246,7 +245,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchScreenKeyboardType { Default, NamePhonePad }
+	public enum TouchScreenKeyboardType { NamePhonePad }
 
 	/// <summary>Holds the text that the host types, then reports done.</summary>
 	public class TouchScreenKeyboard
