@@ -797,8 +797,8 @@ public class GamePlayManagerScript : MonoBehaviour {
 		{
 			_LevelText.transform.localScale = new Vector3(m_v3OriginalScaleOfLevel.x * 0.8f,m_v3OriginalScaleOfLevel.y*0.8f,1);
 		}
-		GetComponent<AchievementScript>().StoreValueForAchievement(m_iDogId,m_iStar,m_iCoin);
 		SetGamecentreRecords();
+		GetComponent<AchievementScript>().StoreValueForAchievement(m_iDogId,m_iStar,m_iCoin);
 	}
 	
 

@@ -202,8 +202,8 @@ public class VideoAddsManagerCs : GUIItemsManager
 			
 			_ClaimReward.SetActive(false);
 			// This branch must stay ahead of the == 3 test. It resets TrailerCount to 0 and sets
-			// StopVideoAds, so the next OnEnable shows the countdown screen instead of asking for
-			// a video.
+			// StopVideoAds through StartCountDown, which also stamps VideoTime, so the next OnEnable
+			// shows the countdown screen instead of asking for a video.
 			if(PlayerPrefs.GetInt("TrailerCount") % 4 == 0)
 			{
 				PlayerPrefs.SetInt("RequestFriendEnable",0);
@@ -212,7 +212,6 @@ public class VideoAddsManagerCs : GUIItemsManager
 				ChangeText();
 				
 				PlayerPrefs.SetInt("TrailerCount",0);
-				PlayerPrefs.SetInt("StopVideoAds",1);
 
 				_WatchMan.GetComponent<VideoCallTimeManagerScr>().StartCountDown();
 				
@@ -223,9 +222,9 @@ public class VideoAddsManagerCs : GUIItemsManager
 				
 				PlayerPrefs.SetInt("RequestFriendEnable",1);
 				_AskFriendsScreen.SetActive(true);
-				ChangeText();
 				_ClaimRewardScreen.SetActive(false);
 				_BeforeVideoScreen.SetActive(false);
+				ChangeText();
 				// GetRewardAfterVideo must run before RandomRewards. RandomRewards overwrites the
 				// chosen gift type, category and item with the next reward.
 				GetRewardAfterVideo();

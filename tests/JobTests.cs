@@ -345,7 +345,7 @@ public class JobTests
 	[Fact]
 	public void Serving_BanksStarsAndCoinsLevelsUpWithRewardsAndReturnsToOrders()
 	{
-		Play.Menu(() => { Play.Orders(OneDress); PlayerPrefs.SetInt("star", 45); });
+		Play.Menu(() => { Play.Orders(OneDress); PlayerPrefs.SetInt("star", 45); PlayerPrefs.SetInt("DayOrderServed", 24); });
 		Play.PlayOrder(1);
 		Tap("Item#1");
 		Tap("DoneBtn", 6);
@@ -353,7 +353,8 @@ public class JobTests
 		Assert.Equal(0, Int("star"));
 		Assert.Equal(10, Int("coin"));
 		Assert.Equal(5, Int("DayStarEarned"));
-		Assert.Equal(1, Int("DayOrderServed"));
+		Assert.Equal(25, Int("DayOrderServed"));
+		Assert.True(Play.Logged("game center: send_Achivement 'ACHIEVEMENT_ID_ORDER_TIER1' 0"));
 		Assert.True(Play.Logged("game center: send_Score '' 5"));
 		Assert.True(Play.Logged("platform: GoogleAnalytics 'Level2'"));
 		Assert.Equal("2", Text("LevelUpPopUp(Clone)/LevelText"));
@@ -411,16 +412,19 @@ public class JobTests
 		Tap("WatchVideoBtn", 5);
 		Tap("ClaimReward", 1);
 		Assert.NotNull(Find("AskFriendsScreen"));
+		Assert.Equal("For more rewards", Text("AskGiftsFromFriendsText"));
+		Assert.Equal("Request friends", Text("AskFriendsForGiftText"));
 		Tap("AskFriendsButton", 1);
 		Assert.True(Play.Logged("platform: AskFriends '1'"));
 		Tap("WatchVideoBtn", 5);
 		Tap("ClaimReward", 1.5f);
 		Assert.Equal(1, Int("StopVideoAds"));
 		Assert.Equal("29 :", Text("TimeMinutes"));
-		Tap("CloseBtn", 1);
+		Host.Key(KeyCode.Escape);
+		Assert.True(Engine.quitRequested);
+		Play.Restart();
 		Tap("Videoads", 1.5f);
-		Assert.NotNull(Find("AfterAllFourVideos"));
-		Assert.Equal("29 :", Text("TimeMinutes"));
+		Assert.NotNull(Find("VideoAdsPopUp(Clone)"));
 	}
 
 	[Fact]
