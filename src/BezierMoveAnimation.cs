@@ -45,7 +45,7 @@ public class BezierMoveAnimation : MonoBehaviour
 								GameObject obj = (Instantiate(_MoveAnimObjPrefab , startPos , Quaternion.identity)) as GameObject;
 								StartCoroutine(BeizerCurve( obj.transform.localPosition , new Vector3(0, -2f, -1.0f) , new Vector3(-2,-4,-1.0f) , StarTransform.position  , 2, obj ));
 								GameObject coinObj = (Instantiate(_MoveAnimObjPrefab , new Vector3(coinStartPos.x , coinStartPos.y , -6f) , Quaternion.identity)) as GameObject;
-								StartCoroutine(CoinAnimation(coinObj));
+								StartCoroutine(CoinAnimation(coinObj, i == 0));
 								yield return new WaitForSeconds(0.5f);
 						}
 				}
@@ -71,7 +71,7 @@ public class BezierMoveAnimation : MonoBehaviour
 				}
 		}
 	
-		IEnumerator CoinAnimation(GameObject obj)
+		IEnumerator CoinAnimation(GameObject obj, bool first)
 		{
 				// The step is fixed from the frame time at launch, not recomputed each frame.
 				float step = 10.0f * Time.deltaTime;
@@ -82,9 +82,9 @@ public class BezierMoveAnimation : MonoBehaviour
 						obj.transform.position = Vector3.MoveTowards(obj.transform.position , CoinTransform.position , step);
 						yield return null;					
 				}
-				// Each coin adds an even share of the order's coins using integer division. For
-				// example, 10 coins over 3 animations adds 3 each, so 1 coin is never added.
-				PlayerPrefs.SetInt("coin" , PlayerPrefs.GetInt("coin") + m_iCoin/m_itotalAnimaton);				
+				// Each coin adds an even share of the order's coins using integer division, and the
+				// first also adds the remainder. For example, 10 coins over 3 animations adds 4, 3, 3.
+				PlayerPrefs.SetInt("coin" , PlayerPrefs.GetInt("coin") + m_iCoin/m_itotalAnimaton + (first ? m_iCoin%m_itotalAnimaton : 0));				
 				_CoinText.text = PlayerPrefs.GetInt("coin").ToString();				
 				Destroy(obj);
 								

@@ -24,7 +24,7 @@ public class CharacterManagerScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Open eyes for 3 seconds, then the blink texture until the delay passes 3.2 seconds, when
-		// the cycle restarts. A frame landing exactly on 3.0 changes nothing.
+		// the cycle restarts, even after a slow frame. A frame landing exactly on 3.0 changes nothing.
 		if(m_bEyeAnimation)
 		{
 			m_fDelay += Time.deltaTime ;
@@ -32,7 +32,7 @@ public class CharacterManagerScript : MonoBehaviour {
 			{
 				_Eye.renderer.material.mainTexture = m_arrayEyeTexture[0];
 			}
-			else if(m_fDelay > 3.0f && m_fDelay < 3.3f)
+			else if(m_fDelay > 3.0f)
 			{
 				if(m_fDelay > 3.2)
 				{

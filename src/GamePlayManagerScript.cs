@@ -601,7 +601,7 @@ public class GamePlayManagerScript : MonoBehaviour {
 			_ScrollerPopUp.tag = "2";
 			// Stores how far the panel travelled so closing can move it back by the same amount.
 			// Example: posX -5 and iadd 0 give 5.
-			m_fPopUpCurrentLenght = -iadd-posX;
+			m_fPopUpCurrentLenght = iadd-posX;
 			Vector3 btnPos = _PopUpBtn.transform.localPosition;
 			_PopUpBtn.transform.localPosition = new Vector3(-4.7f,btnPos.y,btnPos.z);
 			
@@ -703,11 +703,9 @@ public class GamePlayManagerScript : MonoBehaviour {
 						PlayerPrefs.SetInt("AppliedShirtCount",PlayerPrefs.GetInt("AppliedShirtCount")+1);
 						CalculateStarCoin(refId,charId);
 					}else{
-						// An order item left bare overwrites the running totals with 10 coins and
-						// 1 star instead of adding, so it also wipes points from slots scored
-						// earlier.
-						m_iCoin = 10;
-						m_iStar = 1;
+						// An order item left bare adds 10 coins and 1 star to the running totals.
+						m_iCoin += 10;
+						m_iStar += 1;
 					}
 				}else if(num == 2 && ref_CMScript._Cap.renderer.enabled)
 				{
@@ -718,8 +716,8 @@ public class GamePlayManagerScript : MonoBehaviour {
 						PlayerPrefs.SetInt("AppliedCapCount",PlayerPrefs.GetInt("AppliedCapCount")+1);
 						CalculateStarCoin(refId,charId);
 					}else{
-						m_iCoin = 10;
-						m_iStar = 1;
+						m_iCoin += 10;
+						m_iStar += 1;
 					}
 					
 				}else if(num ==3  && ref_CMScript._Glass.renderer.enabled)
@@ -732,8 +730,8 @@ public class GamePlayManagerScript : MonoBehaviour {
 						CalculateStarCoin(refId,charId);
 					}else
 					{
-						m_iCoin = 10;
-						m_iStar = 1;
+						m_iCoin += 10;
+						m_iStar += 1;
 					}
 					
 				}else if(num == 4 && ref_CMScript._Scarf.renderer.enabled)
@@ -745,8 +743,8 @@ public class GamePlayManagerScript : MonoBehaviour {
 						PlayerPrefs.SetInt("AppliedScrafCount",PlayerPrefs.GetInt("AppliedScrafCount")+1);
 						CalculateStarCoin(refId,charId);
 					}else{
-						m_iCoin = 10;
-						m_iStar = 1;
+						m_iCoin += 10;
+						m_iStar += 1;
 					}
 					
 				}else if(num == 5 && ref_CMScript._Ball.renderer.enabled)
@@ -758,8 +756,8 @@ public class GamePlayManagerScript : MonoBehaviour {
 						PlayerPrefs.SetInt("AppliedGiftCount",PlayerPrefs.GetInt("AppliedGiftCount")+1);
 						CalculateStarCoin(refId,charId);
 					}else{
-						m_iCoin = 10;
-						m_iStar = 1;
+						m_iCoin += 10;
+						m_iStar += 1;
 					}
 				}
 			}

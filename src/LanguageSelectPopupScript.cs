@@ -180,6 +180,7 @@ public class LanguageSelectPopupScript : MonoBehaviour
 		RaycastHit hit;
 		if (Input.GetMouseButtonDown(0))
 		{
+			_LanguageBtn = null;
 			if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1<<9))
 			{
 				if(hit.collider.gameObject)

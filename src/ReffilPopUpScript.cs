@@ -88,6 +88,10 @@ public class ReffilPopUpScript : MonoBehaviour {
 					mbanimationEnable = true;
 				}
 			}
+			else
+			{
+				mbanimationEnable = false;
+			}
 		}
 		else if(Input.GetMouseButtonUp(0) && _HittedObj != null)
 		{

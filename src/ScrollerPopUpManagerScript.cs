@@ -300,6 +300,7 @@ public class ScrollerPopUpManagerScript : MonoBehaviour {
 		if (Input.GetMouseButtonDown(0) && m_bBtnPressed==false)
 		{
 			m_bBtnPressed = true;
+			_HittedObj = null;
 			if(Physics.Raycast(shootRay,out shootHit, Mathf.Infinity)) { 
 				if (shootHit.collider.gameObject) {
 					_HittedObj = shootHit.collider.gameObject;

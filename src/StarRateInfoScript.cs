@@ -47,6 +47,7 @@ public class StarRateInfoScript : MonoBehaviour {
 		print("CreateStarObject :  [m_iOrderId] = "+m_iOrderId+"[sOrder] = "+temp);
 		
 		string[] temparray = temp.Split(',');
+		nAttributes = 0;
 		
 		// Entry 0 is skipped; a nonzero entry from 1 on means that category is part of the order.
 		for (int i=1; i<temparray.Length; i++)
@@ -55,7 +56,6 @@ public class StarRateInfoScript : MonoBehaviour {
 			
 			if (x != 0)
 			{
-				// nAttributes is never reset, so it carries over between calls on the same object.
 				nAttributes++;
 			}
 		}
@@ -75,6 +75,7 @@ public class StarRateInfoScript : MonoBehaviour {
 				GameObject tempObj = m_ObjectArray[i] as GameObject;
 				Destroy(tempObj); 
 			}
+			m_ObjectArray.Clear();
 		} else {
 			m_ObjectArray = new ArrayList ();
 		}
@@ -101,9 +102,8 @@ public class StarRateInfoScript : MonoBehaviour {
 			}
 		}
 		
-		// Six children means the base plus five rows, i.e. every category ordered, which gets a
-		// fixed layout.
-		if (transform.childCount == 6) {
+		// Five rows means every category ordered, which gets a fixed layout.
+		if (nAttributes == 5) {
 			_Base.transform.localScale = new Vector3(3f, 5.28f, 1f);
 			_Base.transform.localPosition = new Vector3(0f,-0.36f,0.4f);
 		}

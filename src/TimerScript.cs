@@ -43,8 +43,8 @@ public class TimerScript : MonoBehaviour
 				timerFormatted = string.Format ("{0:D2}:{1:D2}", t.Minutes, t.Seconds);
 				// Minutes are dropped from the text when under one minute, e.g. 75 seconds shows
 				// "1 MIN 15 SEC", 45 shows "45 SEC".
-				if (String.Format ("{0:D1}", t.Minutes) != "0") {
-						timerFormatted = String.Format ("{0:D1}", t.Minutes) + " MIN " + String.Format ("{0:D2}", t.Seconds) + " SEC";
+				if (String.Format ("{0:D1}", (int)t.TotalMinutes) != "0") {
+						timerFormatted = String.Format ("{0:D1}", (int)t.TotalMinutes) + " MIN " + String.Format ("{0:D2}", t.Seconds) + " SEC";
 				} else {
 						timerFormatted = String.Format ("{0:D2}", t.Seconds) + " SEC";
 				}

@@ -49,6 +49,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 	int m_iCurrentCategory;
 	int m_icurrentItem;
 	string m_sgiftType;
+	int rewardCoins;
 	
 	float m_scaleFact = 1f;
     
@@ -131,12 +132,10 @@ public class VideoAddsManagerCs : GUIItemsManager
 		{
 			_ClaimReward.SetActive(true);
 			// The integer Random.Range excludes its upper bound, so the coin reward is 50 to 99.
-			int rewardCoins = UnityEngine.Random.Range(50,100);
+			rewardCoins = UnityEngine.Random.Range(50,100);
 			_ClaimReward.GetComponent<GUITexture>().texture = (Texture2D)Resources.Load("coin");
 			g_count.GetComponent<GUIText>().text = ""+rewardCoins+" ";
-			// The coins are stored at once, when the reward is shown, not when it is claimed.
-			// GetRewardAfterVideo only calls MainMenuScript.SetCoin for the coin case.
-			PlayerPrefs.SetInt ("coin", PlayerPrefs.GetInt("coin")+rewardCoins);
+			// The coins are stored by GetRewardAfterVideo, when the reward is claimed.
 			m_sgiftType = "Coin";
 			print ("Inside coin");
 		}
@@ -146,9 +145,9 @@ public class VideoAddsManagerCs : GUIItemsManager
 	
 	
     void Update() {
-        // m_bStopUpdate makes Escape act only once. Escape then jumps straight to the claim screen
-        // and plays the closing animation.
-        if(Input.GetKey(KeyCode.Escape) && m_bStopUpdate==false)
+        // Escape acts only while a requested video runs (touch off), and m_bStopUpdate makes it act
+        // once. Escape then jumps straight to the claim screen and plays the closing animation.
+        if(Input.GetKey(KeyCode.Escape) && m_bStopUpdate==false && g_Popup_IsTouchEnabledFlag == false)
 			{ 
 				g_PopUpBg.transform.localPosition = new Vector3(0.5f,0.52f,25.1f);
 				m_bStopUpdate = true;
@@ -175,7 +174,7 @@ public class VideoAddsManagerCs : GUIItemsManager
             StartCoroutine(ScreenOpenAnimation(0.0f));
             
             // Touch stays off during the opening animation and the ad request.
-            // ScreenCloseAnimation turns it back on when it finishes.
+            // ScreenCloseAnimation, or Receiver2 on a failed video, turns it back on.
             g_Popup_IsTouchEnabledFlag = false;
             StartCoroutine(StartAdsAfterScreenAnimation());
 			
@@ -269,13 +268,14 @@ public class VideoAddsManagerCs : GUIItemsManager
 			string valString= null;
 			for (int i = 0; i < applicableforAll.Length ; i++)
 			{
-				// Each entry is written back with a comma after it.
-				valString =valString+applicableforAll[i]+",";
+				// Entries are written back with a comma between them.
+				valString =valString+(i > 0 ? "," : "")+applicableforAll[i];
 			}
 			PlayerPrefs.SetString (key,valString);
 			
 		}else
 		{
+			PlayerPrefs.SetInt ("coin", PlayerPrefs.GetInt("coin")+rewardCoins);
 			GameObject mainMenu = GameObject.Find ("MainMenu");
 			mainMenu.GetComponent<MainMenuScript>().SetCoin();
 		}
@@ -339,7 +339,13 @@ public class VideoAddsManagerCs : GUIItemsManager
 				print("Video Ads Closed");
 				ActionAfterVideoCompletion();
             }
-        }
+        } else if(eRequestType == eEXTERNAL_REQ_TYPE.ShowVideoAdds) {
+			// A video that fails or is not finished shows the no-video screen and gives touch back.
+			ResetPopUpScreen();
+			_VideoNotAvailable.SetActive(true);
+			ChangeText();
+			g_Popup_IsTouchEnabledFlag = true;
+		}
     }
 	
 	

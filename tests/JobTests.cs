@@ -326,6 +326,13 @@ public class JobTests
 		Tap("Item#3");
 		Assert.Equal("200", Text("Cast"));
 		Assert.Equal("300", Text("CastAll"));
+		Engine.Press(Find("ReffilBtn"));
+		Host.Frame();
+		Engine.pointed = null;
+		Host.Frame();
+		Engine.Release();
+		Host.Wait(1);
+		Assert.Equal(250, Int("coin"));
 		Tap("ReffilBtn", 1);
 		Assert.Equal(50, Int("coin"));
 		Assert.Equal("10", Text("UseCount#3"));
@@ -345,17 +352,17 @@ public class JobTests
 	[Fact]
 	public void Serving_BanksStarsAndCoinsLevelsUpWithRewardsAndReturnsToOrders()
 	{
-		Play.Menu(() => { Play.Orders(OneDress); PlayerPrefs.SetInt("star", 45); PlayerPrefs.SetInt("DayOrderServed", 24); });
+		Play.Menu(() => { Play.Orders(OneDress[4], OneDress[1], OneDress[2], OneDress[3], OneDress[0], OneDress[5]); PlayerPrefs.SetInt("star", 45); PlayerPrefs.SetInt("DayOrderServed", 24); });
 		Play.PlayOrder(1);
 		Tap("Item#1");
 		Tap("DoneBtn", 6);
 		Assert.Equal(2, Int("level"));
 		Assert.Equal(0, Int("star"));
-		Assert.Equal(10, Int("coin"));
-		Assert.Equal(5, Int("DayStarEarned"));
+		Assert.Equal(20, Int("coin"));
+		Assert.Equal(6, Int("DayStarEarned"));
 		Assert.Equal(25, Int("DayOrderServed"));
 		Assert.True(Play.Logged("game center: send_Achivement 'ACHIEVEMENT_ID_ORDER_TIER1' 0"));
-		Assert.True(Play.Logged("game center: send_Score '' 5"));
+		Assert.True(Play.Logged("game center: send_Score '' 6"));
 		Assert.True(Play.Logged("platform: GoogleAnalytics 'Level2'"));
 		Assert.Equal("2", Text("LevelUpPopUp(Clone)/LevelText"));
 		Assert.Equal("glass_1", Play.Texture("LevelUpPopUp(Clone)/RewardImage1"));
@@ -394,16 +401,24 @@ public class JobTests
 		Tap("Videoads", 1);
 		Assert.True(Play.Logged("platform: CheckVideoBeforeShowing '1'"));
 		Assert.NotNull(Find("BeforeVideoScreen"));
-		int coin = Int("coin");
-		Assert.InRange(coin, 50, 99);
+		ExternalInterfaceHandler.Instance.videoResult = "false";
+		try { Tap("WatchVideoBtn", 5); }
+		finally { ExternalInterfaceHandler.Instance.videoResult = "true"; }
+		Assert.NotNull(Find("VideoNotAvailable"));
+		Tap("CloseBtn", 1);
+		Assert.Null(Find("VideoAdsPopUp(Clone)"));
+		Tap("Videoads", 1);
 		Tap("WatchVideoBtn", 5);
 		Assert.True(Play.Logged("platform: ShowVideoAdds '1'"));
-		Assert.Equal(coin + " ", Text("Count"));
+		Assert.Equal(0, Int("coin"));
+		int coin = int.Parse(Text("Count"));
+		Assert.InRange(coin, 50, 99);
 		Tap("ClaimReward", 1);
+		Assert.Equal(coin, Int("coin"));
 		Assert.Equal(coin.ToString(), Text("MainMenu/CoinText"));
 
 		Func<int> uses = () => (PlayerPrefs.GetString("ShirtUsedBy") + "," + PlayerPrefs.GetString("CapUsedBy"))
-			.Split(',').Where(s => s != "").Sum(int.Parse);
+			.Split(',').Sum(int.Parse);
 		int before = uses();
 		Tap("WatchVideoBtn", 5);
 		Tap("ClaimReward", 1);
@@ -446,7 +461,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void BackKey_GoesHomeFromTheGameClosesTheVideoAndQuitsFromTheMenu()
+	public void BackKey_GoesHomeFromTheGameAndQuitsFromTheMenuUnderTheVideo()
 	{
 		Play.Menu(() => Play.Orders(OneDress));
 		Play.PlayOrder(1);
@@ -458,8 +473,8 @@ public class JobTests
 		Assert.False(Engine.quitRequested);
 		Tap("Videoads", 1);
 		Host.Key(KeyCode.Escape);
-		Assert.NotNull(Find("ClaimRewardScreen"));
-		Assert.Null(Find("BeforeVideoScreen"));
+		Assert.Null(Find("ClaimRewardScreen"));
+		Assert.NotNull(Find("BeforeVideoScreen"));
 		Assert.True(Engine.quitRequested);
 	}
 }

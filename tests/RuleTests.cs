@@ -142,7 +142,7 @@ public class RuleTests
 		Play.Menu();
 		Play.Tap("PlayBtn", 1);
 		GameObject prefab = Root("OrderScreen").GetComponent<OrderManagerScript>().OrderArray[0].GetComponent<OrderScript>()._TimerPrefab;
-		foreach (var c in new[] { (75, "^1 MIN 1\\d SEC$"), (45, "^4\\d SEC$") })
+		foreach (var c in new[] { (3675, "^61 MIN 1\\d SEC$"), (75, "^1 MIN 1\\d SEC$"), (45, "^4\\d SEC$") })
 		{
 			GameObject timer = (GameObject)UnityEngine.Object.Instantiate(prefab);
 			timer.GetComponent<TimerScript>().SetTimeSpanAndStart("RemainTimeFor9", c.Item1);
