@@ -24,7 +24,8 @@ public class CharacterManagerScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Open eyes for 3 seconds, then the blink texture until the delay passes 3.2 seconds, when
-		// the cycle restarts, even after a slow frame. A frame landing exactly on 3.0 changes nothing.
+		// the cycle restarts, even after a slow frame. A frame landing exactly on 3.0 changes
+		// nothing.
 		if(m_bEyeAnimation)
 		{
 			m_fDelay += Time.deltaTime ;

@@ -49,7 +49,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 	int m_iCurrentCategory;
 	int m_icurrentItem;
 	string m_sgiftType;
-	int rewardCoins;
+	int m_iRewardCoins;
 	
 	float m_scaleFact = 1f;
     
@@ -132,9 +132,9 @@ public class VideoAddsManagerCs : GUIItemsManager
 		{
 			_ClaimReward.SetActive(true);
 			// The integer Random.Range excludes its upper bound, so the coin reward is 50 to 99.
-			rewardCoins = UnityEngine.Random.Range(50,100);
+			m_iRewardCoins = UnityEngine.Random.Range(50,100);
 			_ClaimReward.GetComponent<GUITexture>().texture = (Texture2D)Resources.Load("coin");
-			g_count.GetComponent<GUIText>().text = ""+rewardCoins+" ";
+			g_count.GetComponent<GUIText>().text = ""+m_iRewardCoins+" ";
 			// The coins are stored by GetRewardAfterVideo, when the reward is claimed.
 			m_sgiftType = "Coin";
 			print ("Inside coin");
@@ -215,7 +215,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 				_WatchMan.GetComponent<VideoCallTimeManagerScr>().StartCountDown();
 				
 				// GetRewardAfterVideo pays out the reward that the previous RandomRewards picked.
-				// It reads m_sgiftType, m_iCurrentCategory and m_icurrentItem.
+				// It reads m_sgiftType, m_iCurrentCategory, m_icurrentItem and m_iRewardCoins.
 				GetRewardAfterVideo();
 			}else if(PlayerPrefs.GetInt("TrailerCount") == 3){
 				
@@ -247,7 +247,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 	
 	/// <summary>
 	/// The reward has to match the last RandomRewards call, because that call sets m_sgiftType,
-	/// m_iCurrentCategory and m_icurrentItem.
+	/// m_iCurrentCategory, m_icurrentItem and m_iRewardCoins.
 	/// </summary>
 	void GetRewardAfterVideo(){
 		
@@ -275,7 +275,7 @@ public class VideoAddsManagerCs : GUIItemsManager
 			
 		}else
 		{
-			PlayerPrefs.SetInt ("coin", PlayerPrefs.GetInt("coin")+rewardCoins);
+			PlayerPrefs.SetInt ("coin", PlayerPrefs.GetInt("coin")+m_iRewardCoins);
 			GameObject mainMenu = GameObject.Find ("MainMenu");
 			mainMenu.GetComponent<MainMenuScript>().SetCoin();
 		}

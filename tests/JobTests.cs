@@ -352,7 +352,12 @@ public class JobTests
 	[Fact]
 	public void Serving_BanksStarsAndCoinsLevelsUpWithRewardsAndReturnsToOrders()
 	{
-		Play.Menu(() => { Play.Orders(OneDress[4], OneDress[1], OneDress[2], OneDress[3], OneDress[0], OneDress[5]); PlayerPrefs.SetInt("star", 45); PlayerPrefs.SetInt("DayOrderServed", 24); });
+		Play.Menu(() =>
+		{
+			Play.Orders(OneDress[4], OneDress[1], OneDress[2], OneDress[3], OneDress[0], OneDress[5]);
+			PlayerPrefs.SetInt("star", 45);
+			PlayerPrefs.SetInt("DayOrderServed", 24);
+		});
 		Play.PlayOrder(1);
 		Tap("Item#1");
 		Tap("DoneBtn", 6);
